@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The group of passengers waiting at a stop.
+public class PeoplesController : MonoBehaviour
+{
+}
