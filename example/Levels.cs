@@ -115,6 +115,7 @@ public static class Levels
         map.PlayersMark = Add<RectTransform>("PlayersMark");
         map.objOnMap = Obj("Marker");
         map.objOnMap.AddComponent<RectTransform>();
+        map.objOnMap.AddComponent<Image>();
         Host.Prefab(map.objOnMap);
         map.objectsOnTheMap = new List<Map.ObjectOnTheMap>();
         Add<CheckPointWatch>("HUDArrow");

@@ -109,9 +109,7 @@ public class CarManager : MonoBehaviour
 
             float progress = (Time.realtimeSinceStartup - t) / 0.3f;
 
-            // Lerps from the panel's starting colour, not from black, so the fade-out begins with
-            // a jump back to that colour.
-            background.color = Color.Lerp(originalColor, goalColor, progress);
+            background.color = Color.Lerp(Color.black, goalColor, progress);
             yield return 0;
         }
         GameController.Instance.waitPanel.SetActive(false);

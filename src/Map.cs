@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Minimap: the background moves opposite the player, and each tracked marker is placed in
@@ -64,6 +65,7 @@ public class Map : MonoBehaviour
         f.WorldTr = _worldGO.transform;
         f.MapGO = Instantiate(objOnMap);
         f.MapTr = f.MapGO.GetComponent<RectTransform>();
+        f.MapGO.GetComponent<Image>().sprite = _sprite;
         f.MapTr.SetParent(BackGround.transform);
         objectsOnTheMap.Add(f);
     }

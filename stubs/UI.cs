@@ -5,6 +5,7 @@ namespace UnityEngine.UI
     {
         public Color color = new Color(1, 1, 1, 1);
         public float fillAmount;
+        public Sprite sprite;
     }
 
     public class Text : Behaviour
