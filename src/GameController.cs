@@ -86,7 +86,7 @@ public class GameController : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = FindObjectOfType<GameController>() as GameController;
+                _instance = FindObjectOfType<GameController>();
             }
 
             return _instance;
@@ -106,11 +106,11 @@ public class GameController : MonoBehaviour
         int random = UnityEngine.Random.Range(0, startTransform.Length);
         // Index i in startTransform is paired with peoplePositions[i], so both arrays must be at
         // least as long.
-        GameObject p = Instantiate(cars[carId], startTransform[random].position, startTransform[random].rotation) as GameObject;
+        GameObject p = Instantiate(cars[carId], startTransform[random].position, startTransform[random].rotation);
         p.GetComponent<Rigidbody>().isKinematic = false;
         peoplePositions[random].SetActive(true);
         // The passenger group is placed 5 units along X from its spot and turned 90 degrees.
-        gPeoples = Instantiate(peoples, new Vector3(peoplePositions[random].transform.position.x +5, peoplePositions[random].transform.position.y, peoplePositions[random].transform.position.z), peoplePositions[random].transform.rotation) as GameObject;
+        gPeoples = Instantiate(peoples, new Vector3(peoplePositions[random].transform.position.x +5, peoplePositions[random].transform.position.y, peoplePositions[random].transform.position.z), peoplePositions[random].transform.rotation);
         gPeoples.transform.Rotate(new Vector3(0f, 90f, 0f));
         p.name = "Player";
         p.GetComponent<CarManager>().gc = this;

@@ -51,7 +51,7 @@ public class Map : MonoBehaviour
         {
             if(_instance == null)
             {
-                _instance = FindObjectOfType<Map>() as Map;
+                _instance = FindObjectOfType<Map>();
             }
 
             return _instance;

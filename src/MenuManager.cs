@@ -39,7 +39,7 @@ public class MenuManager : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = FindObjectOfType<MenuManager>() as MenuManager;
+                _instance = FindObjectOfType<MenuManager>();
             }
 
             return _instance;
